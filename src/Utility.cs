@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Forward and Up share 0, Back and Down share 2, so casting an int gives only one name; Size
@@ -33,4 +34,42 @@ public enum eDirection6
     Forward = 4,
     Back    = 5,
     Size    = 6,
+}
+
+public static class DirUtil
+{
+    // Forward, Left, Back, Right
+    public static IEnumerable<eDirection> Each()
+    {
+        for (int i = (int)eDirection.Forward; i < (int)eDirection.Size; i++)
+        {
+            yield return (eDirection)i;
+        }
+    }
+
+    // The diagonals are not directions.
+    public static bool IsDirection(eDirection dir)
+    {
+        return eDirection.Forward <= dir && dir < eDirection.Size;
+    }
+
+    /// <summary>
+    /// Moves diff steps through the four basic directions, wrapping: Forward with -1 gives Right.
+    /// </summary>
+    public static eDirection GetDiffedDir(eDirection dir, int diff)
+    {
+        return (eDirection)SoldanexMath.Mod((int)dir + diff, (int)eDirection.Size);
+    }
+}
+
+public static class Dir6Util
+{
+    // Right, Left, Up, Down, Forward, Back
+    public static IEnumerable<eDirection6> Each()
+    {
+        for (int i = (int)eDirection6.Right; i < (int)eDirection6.Size; i++)
+        {
+            yield return (eDirection6)i;
+        }
+    }
 }

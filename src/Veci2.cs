@@ -126,7 +126,7 @@ public struct Veci2 : System.IComparable, System.IEquatable<Veci2> {
         return a.x < b.x;
     }
 
-    public int CompareTo(Object obj) {
+    public int CompareTo(System.Object obj) {
         Veci2 point1 = (Veci2)obj;
         return this.x == point1.x ? z.CompareTo(point1.z) : x.CompareTo(point1.x);
     }
