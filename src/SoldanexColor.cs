@@ -102,7 +102,7 @@ public class SoldanexColor
 
         if (max - min < Mathf.Epsilon)
             H = 0.0f;
-        else if (color.r > color.g && color.r > color.b)
+        else if (color.r >= color.g && color.r > color.b)
             H = 60.0f * (color.g - color.b) / (max - min);
         else if (color.g > color.b && color.g > color.r)
             H = 60.0f * (color.b - color.r) / (max - min) + 120.0f;

@@ -153,7 +153,7 @@ public static class SoldanexComp
             T inst = trans.GetComponent<T>();
             if (inst != null)
                 ret.Add(inst);
-        }, true);
+        }, include_me);
 
         return ret.ToArray();
     }

@@ -173,8 +173,7 @@ public static class SoldanexEnum
     public static T ToggleNext<T>(T value, T size) where T : System.Enum
     {
         var eType = typeof(T);
-        var vals = Enum.GetValues(eType);
-        var num = SoldanexMath.Mod(Convert.ToInt32(value) + 1, Convert.ToInt32(vals.GetValue(vals.Length - 1)));
+        var num = SoldanexMath.Mod(Convert.ToInt32(value) + 1, Convert.ToInt32(size));
 
         return (T)Enum.ToObject(eType, num);
     }

@@ -7,15 +7,13 @@ using UnityEngine;
 /// </summary>
 public static class SoldanexTrans {
     public static int CompareByX(Transform a, Transform b) {
-        // The difference is truncated toward zero, so positions less than 1 unit apart compare as
-        // equal; for example 2.9 and 2.1 give (int)0.8 = 0.
-        return (int)((a.position.x - b.position.x));
+        return a.position.x.CompareTo(b.position.x);
     }
     public static int CompareByY(Transform a, Transform b) {
-        return (int)((a.position.y - b.position.y));
+        return a.position.y.CompareTo(b.position.y);
     }
     public static int CompareByZ(Transform a, Transform b) {
-        return (int)((a.position.z - b.position.z));
+        return a.position.z.CompareTo(b.position.z);
     }
     /// <summary>
     /// 根っこのTransformを求める

@@ -461,11 +461,12 @@ public struct Veci2 : System.IComparable, System.IEquatable<Veci2> {
                     FillDomainInnerRecur(ref arr, i, j, 0);
 
                     //一つ閉じた領域が見つかった時点で完了
-                    break;
+                    goto filled;
                 }
             }
         }
 
+        filled:
         var list = new List<Veci2>();
         for(int i = 0; i < domain.Size.x; i++) {
             for (int j = 0; j < domain.Size.z; j++) {
