@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public static class Random
     {
-        [Serializable]
         public struct State
         {
             internal uint s0, s1, s2, s3;

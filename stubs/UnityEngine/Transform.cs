@@ -65,17 +65,13 @@ namespace UnityEngine
 
         Vector3 LocalToWorld(Vector3 p)
         {
-            return position + rotation * Scale(p, localScale, false);
+            return position + rotation * new Vector3(p.x * localScale.x, p.y * localScale.y, p.z * localScale.z);
         }
 
         Vector3 WorldToLocal(Vector3 p)
         {
-            return Scale(Quaternion.Inverse(rotation) * (p - position), localScale, true);
-        }
-
-        static Vector3 Scale(Vector3 p, Vector3 s, bool inverse)
-        {
-            return inverse ? new Vector3(p.x / s.x, p.y / s.y, p.z / s.z) : new Vector3(p.x * s.x, p.y * s.y, p.z * s.z);
+            Vector3 q = Quaternion.Inverse(rotation) * (p - position);
+            return new Vector3(q.x / localScale.x, q.y / localScale.y, q.z / localScale.z);
         }
     }
 }
