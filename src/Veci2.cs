@@ -402,7 +402,7 @@ public struct Veci2 : System.IComparable, System.IEquatable<Veci2> {
         for (int x = -max_dis; x <= max_dis; x++) {
             for (int y = -max_dis; y <= max_dis; y++) {
                 Veci2 pos = new Veci2(x, y);
-                if (pos.manMag <= max_dis) {
+                if (pos.manMag > 0 && pos.manMag <= max_dis) {
                     list.Add(center + pos);
                 }
             }

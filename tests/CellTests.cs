@@ -79,6 +79,7 @@ public class CellTests
         Assert.Equal(new[] { V(5, 5), V(5, 6), V(4, 5), V(5, 4), V(6, 5) }, Veci2.GatherManhattanRange(1, V(5, 5)));
         var range2 = Veci2.GatherManhattanRange(2, V(5, 5));
         Assert.Equal(13, range2.Distinct().Count());
+        Assert.Equal(13, range2.Count);
         Assert.Equal(V(5, 5), range2[0]);
         var dists = range2.Select(p => (p - V(5, 5)).manMag).ToList();
         Assert.Equal(dists.OrderBy(d => d), dists);
