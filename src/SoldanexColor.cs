@@ -108,6 +108,8 @@ public class SoldanexColor
             H = 60.0f * (color.b - color.r) / (max - min) + 120.0f;
         else
             H = 60.0f * (color.r - color.g) / (max - min) + 240.0f;
+        if (H < 0.0f)
+            H += 360.0f;
         if (max < Mathf.Epsilon)
             S = 1.0f;
         else

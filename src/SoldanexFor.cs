@@ -2,7 +2,6 @@ using UnityEngine;
 
 public static class SoldanexFor
 {
-    [System.Diagnostics.Conditional("DEBUG")]
     public static void While1(LoopBreak func)
     {
         for (int i = 0; i < 10000000; i++)

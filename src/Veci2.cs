@@ -330,7 +330,7 @@ public struct Veci2 : System.IComparable, System.IEquatable<Veci2> {
         if (x_yabs > z_yabs) {
             return new Veci2(x / x_yabs, 0);
         }else {
-            return new Veci2(0, z / z_yabs);
+            return new Veci2(0, System.Math.Sign(z));
         }
     }
 

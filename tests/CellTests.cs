@@ -28,6 +28,8 @@ public class CellTests
         Assert.Equal(V(0, -1), Veci2.GetDirVec(eDirection.Back));
         Assert.Equal(V(1, 1), Veci2.GetDirVec8(eDirection.Size));
         Assert.Equal(V(-1, 1), Veci2.GetDirVec8(eDirection.A135));
+        Assert.Equal(V(0, -1), V(1, -3).GetDirVec());
+        Assert.Equal(V(0, 0), V(0, 0).GetDirVec());
 
         // A quarter turn about y takes forward to right.
         Assert.Equal(V(1, 0), Quaternion.Euler(0, 90, 0) * V(0, 1));

@@ -25,6 +25,7 @@ public class ColorTests
         Hsv(200, 0.5f, 0.8f, SoldanexColor.HSVtoRGB(200, 0.5f, 0.8f));
         Hsv(60, 1, 1, new Color(1, 1, 0));
         Hsv(300, 1, 1, new Color(1, 0, 1));
+        Hsv(330, 1, 1, SoldanexColor.HSVtoRGB(330, 1, 1));
         Hsv(180, 1, 1, new Color(0, 1, 1));
 
         var half = SoldanexColor.ColorWithAlpha(Color.red, 0.5f);

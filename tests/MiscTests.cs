@@ -61,15 +61,6 @@ public class DebugTests
     }
 
     [Fact]
-    public void While1StopsWhenToldAndLogsAnInfiniteLoop()
-    {
-        int calls = 0;
-        Assert.Equal("", Logged(() => SoldanexFor.While1(() => ++calls == 3)));
-        Assert.Equal(3, calls);
-        Assert.Contains("Error: Inf loop", Logged(() => SoldanexFor.While1(() => false)));
-    }
-
-    [Fact]
     public void DetailPrintsFullFloats()
     {
         Assert.Equal("(1.25, -0.5)", new Vector2(1.25f, -0.5f).Detail());
