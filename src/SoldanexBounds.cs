@@ -41,13 +41,13 @@ public static class SoldanexBounds
     }
     public static bool IsOnEdgeYz(Bounds bounds, Vector3 point, float epsilon = 1e-4f)
     {
-        return (SoldanexMath.IsInRange(point.y, bounds.min.y, bounds.max.y + epsilon) && (SoldanexMath.IsNear(point.z, bounds.min.z, epsilon) || SoldanexMath.IsNear(point.z, bounds.max.z, epsilon))) 
-            || (SoldanexMath.IsInRange(point.z, bounds.min.z, bounds.max.z + epsilon) && (SoldanexMath.IsNear(point.y, bounds.min.y, epsilon) || SoldanexMath.IsNear(point.y, bounds.max.y, epsilon)));
+        return (SoldanexMath.IsInRange(point.y, bounds.min.y - epsilon, bounds.max.y + epsilon) && (SoldanexMath.IsNear(point.z, bounds.min.z, epsilon) || SoldanexMath.IsNear(point.z, bounds.max.z, epsilon))) 
+            || (SoldanexMath.IsInRange(point.z, bounds.min.z - epsilon, bounds.max.z + epsilon) && (SoldanexMath.IsNear(point.y, bounds.min.y, epsilon) || SoldanexMath.IsNear(point.y, bounds.max.y, epsilon)));
     }
     public static bool IsOnEdgeXz(Bounds bounds, Vector3 point, float epsilon = 1e-4f)
     {
-        return (SoldanexMath.IsInRange(point.x, bounds.min.x, bounds.max.x + epsilon) && (SoldanexMath.IsNear(point.z, bounds.min.z, epsilon) || SoldanexMath.IsNear(point.z, bounds.max.z, epsilon)))
-            || (SoldanexMath.IsInRange(point.z, bounds.min.z, bounds.max.z + epsilon) && (SoldanexMath.IsNear(point.x, bounds.min.x, epsilon) || SoldanexMath.IsNear(point.x, bounds.max.x, epsilon)));
+        return (SoldanexMath.IsInRange(point.x, bounds.min.x - epsilon, bounds.max.x + epsilon) && (SoldanexMath.IsNear(point.z, bounds.min.z, epsilon) || SoldanexMath.IsNear(point.z, bounds.max.z, epsilon)))
+            || (SoldanexMath.IsInRange(point.z, bounds.min.z - epsilon, bounds.max.z + epsilon) && (SoldanexMath.IsNear(point.x, bounds.min.x, epsilon) || SoldanexMath.IsNear(point.x, bounds.max.x, epsilon)));
     }
 
     public static Veci2 CalcGridXy(Bounds bounds, Vector3 point, float grid_width)

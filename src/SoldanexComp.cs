@@ -20,6 +20,7 @@ public static class SoldanexComp
         if (parent == null)
         {
             Debug.LogErrorFormat("parent is null. query child: {0}", path );
+            return null;
         }
         var child = parent.transform.Find(path);
         if (child == null)

@@ -55,7 +55,7 @@ public struct Veci2 : System.IComparable, System.IEquatable<Veci2> {
     }
 
     public override bool Equals(System.Object obj) {
-        if (obj == null) { return false; }
+        if (!(obj is Veci2)) { return false; }
         Veci2 p2 = (Veci2)obj;
         if ((object)p2 == null) {
             return false;

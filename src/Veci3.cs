@@ -70,7 +70,7 @@ public struct Veci3 : IComparable
 
 	public override bool Equals(object obj)
 	{
-		if (obj == null)
+		if (!(obj is Veci3))
 			return false;
 		Veci3 vec = (Veci3)obj;
 		if (vec == null)
