@@ -79,6 +79,7 @@ public static class SoldanexFile
             catch (System.IO.IOException exe)
             {
                 Debug.LogException(exe);
+                throw;
             }
         }
     }
