@@ -249,7 +249,7 @@ public struct Veci2 : System.IComparable, System.IEquatable<Veci2> {
             return GetDirection(dir);
         }else {
             if(dir == new Veci2(1,1)) {
-                return eDirection.Size;
+                return eDirection.A45;
             }else if (dir == new Veci2(-1, 1)) {
                 return eDirection.A135;
             }else if (dir == new Veci2(-1, -1)) {
@@ -305,7 +305,7 @@ public struct Veci2 : System.IComparable, System.IEquatable<Veci2> {
         }
 
         switch (direction) {
-            case eDirection.Size:
+            case eDirection.A45:
                 return new Veci2(1, 1);
             case eDirection.A135:
                 return new Veci2(-1, 1);

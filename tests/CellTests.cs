@@ -26,7 +26,7 @@ public class CellTests
         Assert.Equal(eDirection.Back, Veci2.GetDirection(new Vector3(0.2f, 0, -1)));
         Assert.Equal(eDirection.Right, Veci2.GetDirection(new Vector3(1, 0, 0.5f)));
         Assert.Equal(V(0, -1), Veci2.GetDirVec(eDirection.Back));
-        Assert.Equal(V(1, 1), Veci2.GetDirVec8(eDirection.Size));
+        Assert.Equal(V(1, 1), Veci2.GetDirVec8(eDirection.A45));
         Assert.Equal(V(-1, 1), Veci2.GetDirVec8(eDirection.A135));
         Assert.Equal(V(0, -1), V(1, -3).GetDirVec());
         Assert.Equal(V(0, 0), V(0, 0).GetDirVec());
