@@ -324,11 +324,11 @@ public struct Veci2 : System.IComparable, System.IEquatable<Veci2> {
 
 
     public Veci2 GetDirVec() {
-        int z_yabs = Mathf.Abs(z);
-        int x_yabs = Mathf.Abs(x);
+        int z_abs = Mathf.Abs(z);
+        int x_abs = Mathf.Abs(x);
 
-        if (x_yabs > z_yabs) {
-            return new Veci2(x / x_yabs, 0);
+        if (x_abs > z_abs) {
+            return new Veci2(x / x_abs, 0);
         }else {
             return new Veci2(0, System.Math.Sign(z));
         }

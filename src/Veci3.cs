@@ -316,9 +316,9 @@ public struct Veci3 : IComparable
 		// 此處為自己家 parser 所輸出的格式
 		if (pos.Contains(","))
 		{
-			char[] spilt = { ',' };
+			char[] sep = { ',' };
 			// Needs at least three numeric parts. Extra parts are ignored.
-			var strs = pos.Split(spilt, StringSplitOptions.RemoveEmptyEntries);
+			var strs = pos.Split(sep, StringSplitOptions.RemoveEmptyEntries);
 			return new Veci3(int.Parse(strs[0]), int.Parse(strs[1]), int.Parse(strs[2]));
 		}
 
