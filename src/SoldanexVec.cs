@@ -190,7 +190,7 @@ public static class SoldanexVec
 
         for (int i = 1; i <= DrawCount; i++)
         {
-            float t = (float)i / (float)DrawCount;
+            float t = (float)i / DrawCount;
             Vector3 position = Interp(controlPointsList, t);
             pathPoints[i] = position;
         }
@@ -290,16 +290,16 @@ public static class SoldanexVec
     public static Vector3 GetDirectionXZ( int dir )
     {
         // Each step turns -90 degrees about y: 0 forward, 1 -x, 2 back, 3 +x.
-        return Quaternion.Euler( 0.0f, (float)dir * (-90.0f), 0.0f ) * Vector3.forward;
+        return Quaternion.Euler( 0.0f, dir * (-90.0f), 0.0f ) * Vector3.forward;
     }
 
     // 放物線で特定の点を通過するように飛び出すベクトルの計算
     public static Vector3 GetParabollicShootV0( Vector3 forward, Vector3 up, float targetY, float targetZ, float yTopBufferHeight, float gravity )
     {
         float g = gravity;
-        float finalShootHeight = (float)( targetY + yTopBufferHeight );
-        float finalTargetHeight = (float)targetY;
-        float finalTargetDist = (float)targetZ;
+        float finalShootHeight = targetY + yTopBufferHeight;
+        float finalTargetHeight = targetY;
+        float finalTargetDist = targetZ;
 
         // 最終的な上方投射の大きさ
         float finalUpMagnitude = Mathf.Sqrt( 2.0f * g * finalShootHeight );
