@@ -11,8 +11,7 @@ public static class SoldanexCast
     }
     public static T Checked<T>(UnityEngine.Object context, object sub_type) where T : class
     {
-        var inst = sub_type as T;
-        return inst;
+        return sub_type as T;
     }
 
     public static T Parse<T>(string str)

@@ -37,9 +37,7 @@ public class SoldanexColor
     }
     public static void SetAlpha(ref Color c, float alpha)
     {
-        var new_color = c;
-        new_color.a = alpha;
-        c = new_color;
+        c.a = alpha;
     }
     public static Color WhiteAlpha(float alpha)
     {
@@ -52,15 +50,13 @@ public class SoldanexColor
     }
     public static Color ColorWithAlpha(Color color , Color alphaColor)
     {
-        var ret = color;
-        ret.a = alphaColor.a;
-        return ret;
+        color.a = alphaColor.a;
+        return color;
     }
 
     public static void SetColorWithoutAlpha(ref Color dst, Color src)
     {
-        var old_color = new Color(src.r, src.g, src.b, dst.a);
-        dst = old_color;
+        dst = new Color(src.r, src.g, src.b, dst.a);
     }
 
     public static Color Gray(float grayScale)
