@@ -101,7 +101,7 @@ public static class SoldanexEnum
         if (values.Where((el, i) => el != i).Any())
         {
             // 離散した値なら値ごとに比較する
-            var lbl = il.DeclareLocal(typeof(string));
+            var retLocal = il.DeclareLocal(typeof(string));
             for (int i = 0; i < values.Count; i++)
             {
                 il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
@@ -113,7 +113,7 @@ public static class SoldanexEnum
                 il.Emit(System.Reflection.Emit.OpCodes.Brfalse, currLabel);
 
                 il.Emit(System.Reflection.Emit.OpCodes.Ldstr, names[i]);
-                il.Emit(System.Reflection.Emit.OpCodes.Stloc, lbl);
+                il.Emit(System.Reflection.Emit.OpCodes.Stloc, retLocal);
                 il.Emit(System.Reflection.Emit.OpCodes.Br, retLabel);
 
                 il.MarkLabel(currLabel);
@@ -121,7 +121,7 @@ public static class SoldanexEnum
 
             il.ThrowException(typeof(InvalidOperationException));
             il.MarkLabel(retLabel);
-            il.Emit(System.Reflection.Emit.OpCodes.Ldloc, lbl);
+            il.Emit(System.Reflection.Emit.OpCodes.Ldloc, retLocal);
             il.Emit(System.Reflection.Emit.OpCodes.Ret);
         }
         else
